@@ -146,18 +146,19 @@ using System.Collections;
      }
 
 	// Update is called once per frame
-	public virtual IEnumerator  Update ()
+	public virtual void  Update ()
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			 
-			this.audioSrc.PlayOneShot (this.btnClickSound);
-			yield return new WaitForSeconds (0.8f);
-			Application.LoadLevel ("MainMenu");
+			StartCoroutine (this.soundPlayToMenu ());
 		}
 	}
 
-	public virtual void soundPlayToMenu ()
+	public virtual IEnumerator soundPlayToMenu ()
 	{
+		this.audioSrc.PlayOneShot (this.btnClickSound);
+		yield return new WaitForSeconds (0.8f);
+		Application.LoadLevel ("main manu");
 	}
 	public virtual IEnumerator  MapMenu ()
 	{
