@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>Seconds of game time that one frame takes.</summary>
-        public const float Step = 0.1f;
+        const float Step = 0.1f;
         static readonly Dictionary<string, System.Action> scenes = new();
         static readonly List<(IEnumerator routine, double wake)> coroutines = new();
         static double time;

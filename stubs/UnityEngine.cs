@@ -102,7 +102,7 @@ namespace UnityEngine
         public static Color yellow => new() { r = 1, g = 1, a = 1 };
     }
 
-    public enum TextAnchor { UpperLeft, MiddleCenter }
+    public enum TextAnchor { MiddleCenter }
 
     public struct Rect
     {
