@@ -66,7 +66,7 @@ namespace UnityEngine
             foreach (var component in Live()) Call(component, "OnGUI");
             tap = null;
             key = KeyCode.None;
-            foreach (var operation in loads.Where(o => !o.isDone))
+            foreach (var operation in loads)
             {
                 operation.progress = Mathf.Min(1, operation.progress + 0.25f);
                 operation.isDone = operation.progress == 1;

@@ -33,8 +33,6 @@ public class MenuTests
 
     static T Script<T>(string objectName) where T : Component => GameObject.Find(objectName).GetComponent<T>();
 
-    static AudioSource Music(string objectName) => Script<AudioSource>(objectName);
-
     /// <summary>Checks that the scene switches once 0.8 s have passed and not before.</summary>
     static void AssertLoadsAfterDelay(string scene)
     {
@@ -53,7 +51,7 @@ public class MenuTests
         Open("main manu", 1600, 960);
         Assert.Contains("texture MainMenu/bg (0, 0, 1600, 960)", Engine.drawn);
         Assert.Contains("button MainMenu/Start-off (100, 440, 480, 120)", Engine.drawn);
-        Assert.True(Music("MainMenu").isPlaying);
+        Assert.True(Script<AudioSource>("MainMenu").isPlaying);
     }
 
     [Fact]
@@ -62,15 +60,15 @@ public class MenuTests
         Open("main manu");
         Tap(750, 30);
         Assert.False(MainMenuNew.IsSound);
-        Assert.False(Music("MainMenu").isPlaying);
+        Assert.False(Script<AudioSource>("MainMenu").isPlaying);
         Assert.Contains("sound: Reload", output.ToString());
         Tap(750, 30);
         Assert.True(MainMenuNew.IsSound);
-        Assert.True(Music("MainMenu").isPlaying);
+        Assert.True(Script<AudioSource>("MainMenu").isPlaying);
         Tap(750, 30);
         Tap(100, 240);
         Engine.Wait(1);
-        Assert.False(Music("LevelsMenu").isPlaying);
+        Assert.False(Script<AudioSource>("LevelsMenu").isPlaying);
     }
 
     [Fact]
@@ -138,7 +136,7 @@ public class MenuTests
         Assert.Contains("ad: Heyzap interstitial", output.ToString());
         Assert.Contains("LockedLevel1=1", File.ReadAllLines(PlayerPrefs.File));
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
-        Assert.False(Music("LevelsMenu").isPlaying);
+        Assert.False(Script<AudioSource>("LevelsMenu").isPlaying);
     }
 
     [Fact]
