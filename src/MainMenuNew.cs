@@ -84,9 +84,9 @@ public void Start()
         playStyle.hover.background = (Texture2D)Resources.Load("MainMenu/Start-on");
         playStyle.active.background = (Texture2D)Resources.Load("MainMenu/Start-on");
 
-        yes.normal.background = (Texture2D)Resources.Load("MainMenu/Quit_h");
-        yes.hover.background = (Texture2D)Resources.Load("MainMenu/Quit");
-        yes.active.background = (Texture2D)Resources.Load("MainMenu/Quit");
+        yes.normal.background = (Texture2D)Resources.Load("MainMenu/Quit");
+        yes.hover.background = (Texture2D)Resources.Load("MainMenu/Quit_h");
+        yes.active.background = (Texture2D)Resources.Load("MainMenu/Quit_h");
 
         no.normal.background = (Texture2D)Resources.Load("MainMenu/TryMe");
         no.hover.background = (Texture2D)Resources.Load("MainMenu/TryMe_h");
