@@ -56,7 +56,7 @@ public class MainMenuNew : MonoBehaviour
 	/// Escape flips this flag. While it is true and the about screen is closed, OnGUI draws the
 	/// quit dialog instead of the menu.
 	/// </summary>
-	bool isquite = false;
+	bool showQuitDialog = false;
     [System.NonSerialized]
     public static bool IsSound = true;
 	public GameObject UnityAdGameObj;
@@ -65,7 +65,7 @@ public void Start()
 {
 
 		audioSrc = GetComponent<AudioSource>();
-		isquite = false;
+		showQuitDialog = false;
 		isOptions=false;
 
 		// AudioListener.pause is global and persists across scene loads, so it is cleared here for
@@ -152,8 +152,8 @@ public void Start()
 	// while the dialog is open.
 	if(Input.GetKeyDown(KeyCode.Escape))
 	   {
-	   isquite=!isquite;	
-		   if(isquite)
+	   showQuitDialog=!showQuitDialog;	
+		   if(showQuitDialog)
 		   {
 	       print("escape");
 		   CallUnityAd.isShowunityAd=true;
@@ -173,7 +173,7 @@ public void Start()
     {
         // Priority order is the about screen, then the quit dialog, then the main menu.
         if (showAbout) showAboutWindow();
-		else if(isquite) quitdialog();
+		else if(showQuitDialog) quitdialog();
 	 	else StartCoroutine(showGUI());
     }
 
