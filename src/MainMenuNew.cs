@@ -181,8 +181,8 @@ public void Start()
 		{
 		// Screen size is used directly here, so the dialog fills the current screen rather than
 		// the Start-time rects.
-		GUI.DrawTexture(new Rect(0, 0, Screen.width*1, Screen.height*1), backgroundScreen1);
-		GUI.DrawTexture(new Rect(0, 0, Screen.width*1, Screen.height*1), dialogframe);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), backgroundScreen1);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), dialogframe);
 		
 		if(GUI.Button(new Rect(GetWidth(80),GetHeight(360), GetWidth(180), GetHeight(70)), "",yes))
 		{
