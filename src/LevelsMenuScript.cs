@@ -304,16 +304,16 @@ using System.Collections;
 		// The percentage is computed in integer arithmetic and truncated before scaling, e.g.
 		// GetHeight(130) gives 13000 / 480 = 27, so on a 1080-pixel-high screen it returns 1080 *
 		// 27 / 100 = 291.
-		int a = value * 100 / 480;
-		return System.Convert.ToInt32 ((Screen.height * a) / 100);
+		int percent = value * 100 / 480;
+		return System.Convert.ToInt32 ((Screen.height * percent) / 100);
 	}
 
 	public virtual int GetWidth (float value)
 	{
 		// Here the percentage stays a float and only the final result is truncated, e.g.
 		// GetWidth(60) on a 1920-pixel-wide screen gives 7.5, then 1920 * 7.5 / 100 = 144.
-		float a = value * 100 / 800;
-		return (int)((Screen.width * a) / 100);
+		float percent = value * 100 / 800;
+		return (int)((Screen.width * percent) / 100);
 	}
 
 

@@ -252,10 +252,10 @@ public void Start()
     {
     
         // Maps a value on the 480-high design to pixels. With Screen.height 960 and value 240,
-        // temp is 50 and the result is 480. The result is truncated to int.
-        float temp = ((value * 100) / 480);
+        // percent is 50 and the result is 480. The result is truncated to int.
+        float percent = ((value * 100) / 480);
         
-        return (int)(((Screen.height) * temp) / 100);
+        return (int)(((Screen.height) * percent) / 100);
     
     }
     
@@ -263,9 +263,9 @@ public void Start()
 	public int GetWidth(float value)
     {
         // Same as GetHeight, against the 800-wide design. With Screen.width 1600 and value 400,
-        // temp2 is 50 and the result is 800.
-        float temp2 = ((value * 100) / 800);
-        return (int)(((Screen.width) * temp2) / 100);
+        // percent is 50 and the result is 800.
+        float percent = ((value * 100) / 800);
+        return (int)(((Screen.width) * percent) / 100);
     }
 	
 }
