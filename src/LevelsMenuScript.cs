@@ -192,7 +192,7 @@ using System.Collections;
 		
 	}
     
-	public virtual IEnumerator  createLevelItem (int level, float x, float y, float w, float h, GUIStyle lvltextur)
+	public virtual IEnumerator  createLevelItem (int level, float x, float y, float w, float h, GUIStyle levelStyle)
 	{
 		int score = PlayerPrefs.GetInt ("level" + level);
 		bool isLocked;
@@ -208,7 +208,7 @@ using System.Collections;
 		int H = (int)buttonRect.height;
 		// A click only loads the level when it is unlocked. The scene build index passed to
 		// LoadLevel is the level number itself.
-		if (GUI.Button (buttonRect, string.Empty, lvltextur))
+		if (GUI.Button (buttonRect, string.Empty, levelStyle))
 		if (! isLocked)
 		{
 			StartCoroutine(this.Load());
