@@ -204,8 +204,6 @@ using System.Collections;
 		else
 			isLocked = false;
 		Rect buttonRect = new Rect (x, y, w, h);
-		int W = (int)buttonRect.width;
-		int H = (int)buttonRect.height;
 		// A click only loads the level when it is unlocked. The scene build index passed to
 		// LoadLevel is the level number itself.
 		if (GUI.Button (buttonRect, string.Empty, levelStyle))
@@ -264,7 +262,7 @@ using System.Collections;
 
 	public virtual IEnumerator  startLevel (int level)
 	{
-		asyncOperation=Application.LoadLevelAsync (level) as AsyncOperation;  
+		asyncOperation=Application.LoadLevelAsync (level);  
 		// The loop polls once per frame until the load completes. It looks up the "ProgressBar"
 		// object each time and passes the 0-to-1 progress to its material's "_Progress" float.
 		while(!asyncOperation.isDone) 
@@ -305,7 +303,7 @@ using System.Collections;
 		// GetHeight(130) gives 13000 / 480 = 27, so on a 1080-pixel-high screen it returns 1080 *
 		// 27 / 100 = 291.
 		int percent = value * 100 / 480;
-		return System.Convert.ToInt32 ((Screen.height * percent) / 100);
+		return (Screen.height * percent) / 100;
 	}
 
 	public virtual int GetWidth (float value)
